@@ -23,7 +23,7 @@ public class ButtonHairItem : MonoBehaviour {
 	void Update () {
 	
 	}
-	void  onMouseDown ()
+	void  OnMouseDown ()
 	{
 		if (myButtonSound != null) {
 			AudioSource.PlayClipAtPoint(myButtonSound, new Vector3(0,0,0));

@@ -70,16 +70,19 @@ public class GameManager : MonoBehaviour {
 	public static void ShowBanner(){
 		if(Application.isEditor)
 			return;
+		MyAdsManager.ShowBanner();
 	}
 	public static void HideBanner(){
 		if(Application.isEditor)
 			return;
+		MyAdsManager.HideBanner();
 	}
 	public static void ShowInterStitial(){
 		if(Application.isEditor){
 			Debug.Log("ShowInterStital");
 			return;
 		}
+		MyAdsManager.ShowInterStitial();
 	}
 	void OnDestroy () {
 		if(Application.isEditor){

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DragNPlayObject1 : MonoBehaviour {
+public class DragNPlayObject : MonoBehaviour {
 	/// <summary>
 	/// The target.
 	/// </summary>

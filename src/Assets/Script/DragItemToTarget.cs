@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class DragItemToTarget : MonoBehaviour {
+	public Collider2D target;
+}
