@@ -38,9 +38,11 @@ namespace UnityEngine
 
 		public static string PrefsFolder { get { return prefsFolder; } set { prefsFolder = value; PlayerPrefs.Forget(); } }
 
-		// An empty scene with its main camera at (0, 0, -10).
+		// An empty scene with its main camera at (0, 0, -10); what the last one held counts as destroyed.
 		public static void Reset()
 		{
+			foreach (GameObject g in objects)
+				foreach (Component c in g.components) g.destroyed = c.destroyed = true;
 			objects.Clear(); timers.Clear(); destroys.Clear(); touching.Clear(); Sounded.Clear(); keysPressed.Clear();
 			frame = 0; held = wasHeld = false; pressed = null; pendingLevel = null; QuitRequested = false;
 			Application.loadedLevelName = null;
