@@ -140,6 +140,11 @@ namespace UnityEngine
 				if (GetComponent(r.type) == null) AddComponent(r.type);
 			var c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
+			// As Unity's serializer does for a script in a scene, public arrays and lists start empty, not null.
+			if (c is MonoBehaviour)
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (f.GetValue(c) == null && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 			components.Add(c);
 			c.OnAdded();
 			return c;
