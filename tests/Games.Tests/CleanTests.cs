@@ -30,12 +30,11 @@ public class CleanTests : SceneTest
 	[Fact]
 	public void C1_RubbingTheDustOffBringsTheNextObjectAndWins()
 	{
-		GameObject checker = new GameObject("checker"), bin = Make("bin", 5, 5), spot = new GameObject("spot"), table = Make("table", 0, 0, 1, 1);
+		GameObject checker = new GameObject("checker"), bin = Make("bin", 5, 5), spot = Make("spot", 0, -3, 1, 1, false), table = Make("table");
 		GameObject win = Host.Prefab("win");
 		win.tag = "fx";
 		bin.SetActive(false);
 		bin.AddComponent<Drag>();
-		spot.transform.position = new Vector3(0, -3, 0);
 		checkClearnDoneNNext next = checker.AddComponent<checkClearnDoneNNext>();
 		next.myO = bin;
 		next.newPos = spot.transform;
@@ -110,13 +109,11 @@ public class CleanTests : SceneTest
 	public void C2_SoapMakesFoamThatWaterPopsAndScrubbingFadesAStain()
 	{
 		GameObject dirt = Make("dirt", 0, 0, 3, 3), soap = Make("soap", -4, 0, 0.5f, 0.5f), water = Make("water", -4, -3);
-		GameObject left = new GameObject("left"), right = new GameObject("right"), foam = Host.Prefab("foam");
+		GameObject left = Make("left", -1, 0, 1, 1, false), right = Make("right", 1, 0, 1, 1, false), foam = Host.Prefab("foam");
 		GameObject stain = Make("stain", 0, -3, 2, 2), rainbow = new GameObject("rainbow"), cloud = new GameObject("cloud");
 		dirt.tag = "Dust";
 		water.tag = "WaterKill";
 		foam.tag = "foam";
-		left.transform.position = new Vector3(-1, 0, 0);
-		right.transform.position = new Vector3(1, 0, 0);
 		foam.AddComponent<SpriteRenderer>().sprite = new Sprite("foam", 0.4f, 0.4f);
 		foam.AddComponent<BoxCollider2D>();
 		foam.AddComponent<DestroyWhenTouchTag>();

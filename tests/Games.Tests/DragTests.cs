@@ -8,8 +8,13 @@ public class DragTests : SceneTest
 	[Fact]
 	public void G1_ADraggedObjectFollowsThePointerAndSlidesBack()
 	{
-		GameObject toy = Make("toy");
+		GameObject toy = Make("toy"), ball = Make("ball", 0, 3);
 		toy.AddComponent<Drag>();
+		SpriteRenderer look = ball.GetComponent<SpriteRenderer>();
+		Sprite rest = look.sprite, held = new Sprite("held", 1, 1);
+		Drag_v2 drag = ball.AddComponent<Drag_v2>();
+		drag.colJustInDrop = drag.changeSpriteOnDrag = true;
+		drag.newSprite = held;
 		Host.Frame();
 		Sweep(0, 0, 2, 1);
 		Assert.True(toy.transform.position == new Vector3(2, 1, 0));
@@ -18,30 +23,18 @@ public class DragTests : SceneTest
 		Assert.InRange(toy.transform.position.x, 0.1f, 1.9f);
 		Host.Frame(20);
 		Assert.True(toy.transform.position == Vector3.zero);
-		Assert.True(toy.collider2D.enabled);
-	}
 
-	[Fact]
-	public void DragV2ChangesItsSpriteWhileAwayAndCollidesOnlyOnDrop()
-	{
-		GameObject toy = Make("toy");
-		SpriteRenderer look = toy.GetComponent<SpriteRenderer>();
-		Sprite rest = look.sprite, held = new Sprite("held", 1, 1);
-		Drag_v2 drag = toy.AddComponent<Drag_v2>();
-		drag.colJustInDrop = drag.changeSpriteOnDrag = true;
-		drag.newSprite = held;
-		Host.Frame();
-		Sweep(0, 0, 2, 0);
-		Assert.False(toy.collider2D.enabled);
+		Sweep(0, 3, 2, 3);
+		Assert.False(ball.collider2D.enabled);
 		Assert.Same(held, look.sprite);
 		Host.Release();
 		Host.Frame();
-		Assert.True(toy.collider2D.enabled);
+		Assert.True(ball.collider2D.enabled);
 		Host.Frame(5);
-		Assert.False(toy.collider2D.enabled);
+		Assert.False(ball.collider2D.enabled);
 		Host.Frame(30);
-		Assert.True(toy.transform.position == Vector3.zero);
-		Assert.True(toy.collider2D.enabled);
+		Assert.True(ball.transform.position == new Vector3(0, 3, 0));
+		Assert.True(ball.collider2D.enabled);
 		Assert.Same(rest, look.sprite);
 	}
 
@@ -115,14 +108,18 @@ public class DragTests : SceneTest
 	[Fact]
 	public void K1_HoldingShowsTheHintOnTheTargetUntilItIsReached()
 	{
-		GameObject bowl = Make("bowl", 3, 1), food = Make("food");
+		GameObject bowl = Make("bowl", 3, 1), food = Make("food"), snack = Make("snack", 0, -3);
 		food.AddComponent<Drag>();
+		snack.AddComponent<Drag>();
 		DragNPlayObject play = food.AddComponent<DragNPlayObject>();
-		play.target = bowl.collider2D;
+		play.target = snack.AddComponent<DragItemToTarget>().target = bowl.collider2D;
 		play.onTargetAction = new GameObject("eating");
-		ShowHint show = food.AddComponent<ShowHint>();
-		show.getFromDrag = true;
-		show.HintSample = Host.Prefab("hint");
+		foreach (GameObject held in new[] { food, snack })
+		{
+			ShowHint show = held.AddComponent<ShowHint>();
+			show.getFromDrag = true;
+			show.HintSample = Host.Prefab("hint");
+		}
 		Host.Frame();
 		Sweep(0, 0, 0.5f, 0);
 		GameObject hint = GameObject.Find("hint(Clone)");
@@ -134,19 +131,9 @@ public class DragTests : SceneTest
 		Sweep(0, 0, 3, 1);
 		Assert.False(hint.activeSelf);
 		Assert.Null(food.GetComponent<ShowHint>());
-	}
-
-	[Fact]
-	public void ShowHintTakesItsTargetFromDragItemToTarget()
-	{
-		GameObject bowl = Make("bowl", 3, 1), food = Make("food");
-		food.AddComponent<Drag>();
-		food.AddComponent<DragItemToTarget>().target = bowl.collider2D;
-		ShowHint show = food.AddComponent<ShowHint>();
-		show.getFromDrag = true;
-		show.HintSample = Host.Prefab("hint");
+		Host.Release();
 		Host.Frame();
-		Sweep(0, 0, 0.5f, 0);
+		Sweep(0, -3, 0, -2.5f);
 		Assert.True(GameObject.Find("hint(Clone)").transform.position == new Vector3(3, 1, 0));
 	}
 

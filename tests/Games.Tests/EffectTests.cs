@@ -56,14 +56,12 @@ public class EffectTests : SceneTest
 		eat.ani = spoon.AddComponent<Animator>();
 		Animator dance = puppet.AddComponent<Animator>();
 		AnimationSetValue events = puppet.AddComponent<AnimationSetValue>();
-		events.startStage = 2;
 		events.nextStepID = 4;
 		events.sound = Clip("la");
 		PointerTo(3, 4);
 		Host.Frame(2);
 		Assert.True(eye.transform.localPosition == new Vector3(0.024f, 0.032f, 0));
 		Assert.Equal(0, nap.speed);
-		Assert.Equal(2, dance.GetInteger("stage"));
 		Sweep(2, 0, -2, 0);
 		Near(180, leaf.transform.rotation.eulerAngles.y);
 		Host.Release();

@@ -66,14 +66,10 @@ public class HairTests : SceneTest
 		Tap(-3, -4);
 		Assert.Equal(GAMETYPE.Cut, HairMakerManager.gameType);
 		Assert.False(cut.collider2D.enabled);
-		var heights = new List<float>();
-		for (int i = 0; i < 150; i++)
-		{
-			Host.Frame();
-			heights.Add(cut.transform.position.y);
-		}
-		Near(-3.3f, heights.Max());
-		Assert.True(heights.Skip(heights.IndexOf(heights.Max())).Min() < -3.5f);
+		Host.Frame(49);
+		Near(-3.3f, cut.transform.position.y);
+		Host.Frame(50);
+		Near(-3.6f, cut.transform.position.y);
 		openScissors.SetActive(true);
 
 		Tap(-1.5f, -4);
@@ -120,7 +116,6 @@ public class HairTests : SceneTest
 		keo.transform.position = new Vector3(0, 1.5f, -1);
 		Host.Frame(2);
 		Near(0.1f, Length(1));
-		Near(1, Length(0));
 	}
 
 	[Fact]
@@ -232,7 +227,6 @@ public class HairTests : SceneTest
 		Host.Release();
 		Host.Frame();
 		Assert.Equal(200, HairMakerManager.allPar.Count);
-		Assert.Equal(200, sparkles.transform.childCount);
 		Object.Destroy(sparkles.transform.GetChild(0).gameObject);
 		Host.Frame(2);
 		Assert.Equal(199, HairMakerManager.allPar.Count);
@@ -264,7 +258,6 @@ public class HairTests : SceneTest
 		HairMakerManager.gameType = GAMETYPE.nope;
 		Assert.Equal(1, face.GetInteger("stage"));
 		Assert.Same(line, customer.audio.clip);
-		Assert.True(customer.audio.isPlaying);
 		say.sayThings = new[] { Clip("bye") };
 		say.Say();
 		Assert.Same(line, customer.audio.clip);

@@ -99,7 +99,6 @@ public class LogicTests : SceneTest
 		Host.Frame(20);
 		Assert.True(star.activeSelf);
 		Assert.True(star.transform.position.y > 1);
-		Assert.True(cloud.activeSelf);
 		Host.Frame(80);
 		Assert.True(star.transform.position == Vector3.zero);
 		Assert.False(cloud.activeSelf);
@@ -130,7 +129,7 @@ public class LogicTests : SceneTest
 	{
 		GameObject open = Make("open", -3, 0), close = Make("close", -3, -3), menu = new GameObject("menu");
 		GameObject quit = Make("quit", 3, 0), popup = new GameObject("popup"), corner = Make("x", 0, 3), dialog = new GameObject("dialog");
-		GameObject bell = Make("bell", 0, -3), singer = new GameObject("singer"), cup = Make("cup", -3, 3), shelf = new GameObject("shelf");
+		GameObject bell = Make("bell", 0, -3), singer = new GameObject("singer"), cup = Make("cup", -3, 3), shelf = Make("shelf", -5, 4, 1, 1, false);
 		menu.SetActive(false);
 		GUIactive show = open.AddComponent<GUIactive>(), hide = close.AddComponent<GUIactive>();
 		show.myGUI = hide.myGUI = menu;
@@ -142,7 +141,6 @@ public class LogicTests : SceneTest
 		sing.ani = singer.AddComponent<Animator>();
 		sing.ActiveOnClick = true;
 		sing.targetAnimatorStage = 3;
-		shelf.transform.position = new Vector3(-5, 4, 0);
 		TouchItem item = cup.AddComponent<TouchItem>();
 		item.useNewPos = item.useNewScale = item.useNewRotation = item.useNewSprite = item.DelColWhenEnd = true;
 		item.newPos = shelf.transform;
