@@ -9,7 +9,7 @@ using Random = UnityEngine.Random;
 
 public class iTween : MonoBehaviour
 {
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 	public enum EaseType { easeInQuad, easeOutQuad, easeInOutQuad, linear, easeOutExpo }
 	enum Kind { Move, Scale, Rotate, Shake }
 
@@ -132,14 +132,17 @@ public class iTween : MonoBehaviour
 			Apply(p >= 1 ? to : from + (to - from) * Eased(p));
 		if (p < 1) return;
 		elapsed = 0;
-		if (loop == LoopType.pingPong && kind != Kind.Shake)
+		// pingPong goes back and forth (a shake shakes again) until stopped.
+		if (loop == LoopType.pingPong)
 		{
-			Vector3 swap = from;
-			from = to;
-			to = swap;
+			if (kind != Kind.Shake)
+			{
+				Vector3 swap = from;
+				from = to;
+				to = swap;
+			}
 			return;
 		}
-		if (loop != LoopType.none) { Apply(from); return; }
 		Finish();
 		if (args.Contains("oncomplete"))
 		{

@@ -70,7 +70,7 @@ namespace UnityEngine
 				{
 					object value = f.GetValue(c);
 					if (value is Object o && map.TryGetValue(o, out Object counterpart)) f.SetValue(c, counterpart);
-					else if (value is ICollection && !(value is string))
+					else if (value is ICollection)
 					{
 						object copy = value is Array a ? a.Clone() : Activator.CreateInstance(value.GetType(), value);
 						if (copy is IList list)
