@@ -44,14 +44,14 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, int> values;
-		static string File { get { return Path.Combine(Host.PrefsFolder, "PlayerPrefs.txt"); } }
+		static string FilePath { get { return Path.Combine(Host.PrefsFolder, "PlayerPrefs.txt"); } }
 		static Dictionary<string, int> Values
 		{
 			get
 			{
 				if (values == null)
-					values = System.IO.File.Exists(File)
-						? System.IO.File.ReadAllLines(File).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
+					values = File.Exists(FilePath)
+						? File.ReadAllLines(FilePath).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]))
 						: new Dictionary<string, int>();
 				return values;
 			}
@@ -60,7 +60,7 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { int v; return Values.TryGetValue(key, out v) ? v : 0; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void Save() { System.IO.File.WriteAllLines(File, Values.Select(p => p.Key + "=" + p.Value)); }
+		public static void Save() { File.WriteAllLines(FilePath, Values.Select(p => p.Key + "=" + p.Value)); }
 	}
 
 	public static class Debug

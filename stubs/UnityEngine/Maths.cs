@@ -121,7 +121,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		internal static System.Random source = new System.Random();
+		static readonly System.Random source = new System.Random();
 		public static int Range(int min, int max) { return max > min ? source.Next(min, max) : min; }
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 	}

@@ -211,7 +211,7 @@ namespace UnityEngine
 		internal void Awaken() { awoken = true; Call("Awake"); }
 
 		// Messages are found by name on the script's class and its bases, any access level, as Unity does.
-		internal bool Call(string name, object arg = null)
+		internal void Call(string name, object arg = null)
 		{
 			MethodInfo m;
 			if (!methods.TryGetValue((GetType(), name), out m))
@@ -221,10 +221,9 @@ namespace UnityEngine
 						.FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
 				methods[(GetType(), name)] = m;
 			}
-			if (m == null) return false;
+			if (m == null) return;
 			try { m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg }); }
 			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-			return true;
 		}
 	}
 
