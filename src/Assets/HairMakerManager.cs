@@ -110,6 +110,10 @@ public class HairMakerManager : MonoBehaviour {
                 touchPosition = touchTemp;
             }
         }
+        else
+        {
+            touchPosition = touchTemp;
+        }
 
         //Destroy null particals
         if (allPar != null && allPar.Count > 0)

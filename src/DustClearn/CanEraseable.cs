@@ -56,6 +56,7 @@ public abstract class CanEraseable : MonoBehaviour
 		SpriteRenderer sr = GetComponent<SpriteRenderer>();
 		Bounds area = sr.bounds;
 		Vector3 touch = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		touch.z = area.center.z;
 		if (!area.Contains(touch)) {
 			return;
 		}

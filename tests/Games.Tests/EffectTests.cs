@@ -45,6 +45,7 @@ public class EffectTests : SceneTest
 	{
 		GameObject eye = new GameObject("eye"), sleeper = new GameObject("sleeper"), leaf = Make("leaf", 2, 0);
 		GameObject mouth = Make("mouth", 3, -3), spoon = Make("spoon", 0, -3), puppet = new GameObject("puppet");
+		eye.transform.parent = mouth.transform;
 		eye.AddComponent<EyeController>();
 		Animator nap = sleeper.AddComponent<Animator>();
 		sleeper.AddComponent<AnimationWare>();
@@ -60,7 +61,7 @@ public class EffectTests : SceneTest
 		events.sound = Clip("la");
 		PointerTo(3, 4);
 		Host.Frame(2);
-		Assert.True(eye.transform.localPosition == new Vector3(0.024f, 0.032f, 0));
+		Assert.True(eye.transform.position == new Vector3(0.024f, 0.032f, 0));
 		Assert.Equal(0, nap.speed);
 		Sweep(2, 0, -2, 0);
 		Near(180, leaf.transform.rotation.eulerAngles.y);

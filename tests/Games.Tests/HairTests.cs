@@ -149,12 +149,13 @@ public class HairTests : SceneTest
 		var curls = new Sprite("curls", 1, 1);
 		var waves = new Sprite("waves", 1, 1);
 		manager.Text1input = curls;
+		manager.useTouchZone = false;
 		Host.Frame();
 		HairMakerManager.gameType = GAMETYPE.colorChange;
 		HairMakerManager.myColor = new Color(1, 0, 0);
-		Tap(0, 1.5f);
-		Assert.Equal(new Color(1, 0, 0), Look(1).color);
-		Assert.Equal(Color.white, Look(0).color);
+		Tap(-1, 1.5f);
+		Assert.Equal(new Color(1, 0, 0), Look(0).color);
+		Assert.Equal(Color.white, Look(1).color);
 		HairMakerManager.gameType = GAMETYPE.textureChange;
 		HairMakerManager.myText = waves;
 		Tap(0, 1.5f);

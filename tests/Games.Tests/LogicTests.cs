@@ -59,8 +59,10 @@ public class LogicTests : SceneTest
 		scored.ActiveIfOnTarget = true;
 		scored.target = goal.collider2D;
 		ActiveOther allGone = guard.AddComponent<ActiveOther>(), noCollider = wall.AddComponent<ActiveOther>();
-		allGone.useChecker = allGone.ActiveIfcheckerDellAll = noCollider.useChecker = noCollider.ActiveIfcheckerNoCollider = true;
+		allGone.useChecker = allGone.ActiveIfcheckerDellAll = allGone.usedelay = noCollider.useChecker = noCollider.ActiveIfcheckerNoCollider = true;
 		allGone.checkers = new[] { new GameObject("thief") };
+		allGone.delayTime = 0.02f;
+		allGone.soundOnAction = Clip("s");
 		noCollider.checkers = new[] { goal };
 		ActiveOther blocked = new GameObject("blocked").AddComponent<ActiveOther>();
 		blocked.ActiveOnStart = true;
@@ -77,8 +79,9 @@ public class LogicTests : SceneTest
 		Object.Destroy(allGone.checkers[0]);
 		Host.Frame(2);
 		goal.collider2D.enabled = false;
-		Host.Frame();
+		Host.Frame(2);
 		Assert.Equal(new[] { true, true, true, true, true, true, true, false }, System.Array.ConvertAll(shown, s => s.activeSelf));
+		Assert.Single(Host.Sounded);
 	}
 
 	[Fact]
@@ -87,7 +90,7 @@ public class LogicTests : SceneTest
 		GameObject lamp = Make("lamp"), star = new GameObject("star"), cloud = new GameObject("cloud"), rock = new GameObject("rock");
 		star.SetActive(false);
 		ActiveOther other = lamp.AddComponent<ActiveOther>();
-		other.ActiveOnClick = other.useFlyEffect = other.usedelay = other.DestroyMeAfterActive = true;
+		other.ActiveOnClick = other.useFlyEffect = other.usedelay = other.DestroyMeAfterActive = other.DelThisScriptOnDone = true;
 		other.delayTime = 0.5f;
 		other.invisionOffset = new Vector3(0, 5, 0);
 		other.thing2controls = new[] { star, cloud, rock };

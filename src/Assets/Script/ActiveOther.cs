@@ -91,17 +91,20 @@ public class ActiveOther : MonoBehaviour {
         if (useChecker) {
 
             if (ActiveIfcheckerDellAll && checker_delAll()) {
+                ActiveIfcheckerDellAll = false;
                 ActiveThing();
             }
 
             if (ActiveIfcheckerNoCollider && checker_noCol())
             {
+                ActiveIfcheckerNoCollider = false;
                 ActiveThing();
             }
 
 
             if (ActiveIfcheckerNoChild && checker_noChild())
             {
+                ActiveIfcheckerNoChild = false;
                 ActiveThing();
             }
         }
@@ -248,7 +251,7 @@ public class ActiveOther : MonoBehaviour {
                 Destroy(gameObject);
             }
         }
-        if (DelThisScriptOnDone) Destroy(this);
+        if (DelThisScriptOnDone) Destroy(this, useFlyEffect ? 1.5f : 0);
         isDone = true;
     }
 

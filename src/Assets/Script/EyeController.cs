@@ -11,7 +11,7 @@ public class EyeController : MonoBehaviour {
 	void Update () {
 		Vector3 dif = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		dif.z=0;
-		dif = dif - center;
+		dif = dif - (transform.parent == null ? center : transform.parent.TransformPoint(center));
 		dif /= dif.magnitude;
 		dif *= 0.04f;
 		this.transform.localPosition = center +dif;
