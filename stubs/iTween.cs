@@ -49,10 +49,13 @@ public class iTween : MonoBehaviour
 		foreach (iTween tween in target.components.OfType<iTween>().ToArray()) tween.Finish();
 	}
 
-	// A new tween of a kind replaces the one of that kind already running on the object.
+	// A new tween of a kind replaces the one of that kind already running on the object, unless that one has the same
+	// arguments: then the new one is dropped and the running one goes on.
 	static void Launch(GameObject target, Kind kind, Hashtable args)
 	{
-		foreach (iTween old in target.components.OfType<iTween>().Where(t => t.kind == kind).ToArray()) old.Finish();
+		iTween[] same = target.components.OfType<iTween>().Where(t => t.kind == kind && !t.stopped).ToArray();
+		if (same.Any(t => t.args.Count == args.Count && args.Keys.Cast<object>().All(k => t.args.Contains(k) && Equals(t.args[k], args[k])))) return;
+		foreach (iTween old in same) old.Finish();
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.args = args;
@@ -62,6 +65,9 @@ public class iTween : MonoBehaviour
 		tween.loop = args["looptype"] is LoopType l ? l : LoopType.none;
 		tween.ease = args["easetype"] is EaseType e ? e : EaseType.easeOutExpo;
 	}
+
+	// The angle that lands where "to" does, the shorter way round from "from".
+	static float Shorter(float from, float to) { return from + ((to - from) % 360 + 540) % 360 - 180; }
 
 	static float Number(Hashtable args, string key, float otherwise) { return args.Contains(key) ? Convert.ToSingle(args[key]) : otherwise; }
 
@@ -123,6 +129,7 @@ public class iTween : MonoBehaviour
 			running = true;
 			from = Current();
 			to = Target();
+			if (kind == Kind.Rotate) to = new Vector3(Shorter(from.x, to.x), Shorter(from.y, to.y), Shorter(from.z, to.z));
 		}
 		elapsed += Time.deltaTime;
 		float p = time <= 0 ? 1 : Math.Min(1, elapsed / time);
@@ -132,18 +139,22 @@ public class iTween : MonoBehaviour
 			Apply(p >= 1 ? to : from + (to - from) * Eased(p));
 		if (p < 1) return;
 		elapsed = 0;
-		// pingPong goes back and forth (a shake shakes again) until stopped.
+		// pingPong goes back and forth (a shake shakes again) until stopped, waiting the delay before each leg.
 		if (loop == LoopType.pingPong)
 		{
+			delay = Number(args, "delay", 0);
 			if (kind != Kind.Shake)
 			{
 				Vector3 swap = from;
 				from = to;
 				to = swap;
 			}
-			return;
 		}
-		Finish();
+		else
+		{
+			Finish();
+		}
+		// oncomplete is sent as each leg ends.
 		if (args.Contains("oncomplete"))
 		{
 			GameObject receiver = args["oncompletetarget"] as GameObject ?? gameObject;

@@ -28,6 +28,7 @@ public class EffectTests : SceneTest
 		float biggest = 0;
 		for (int i = 0; i < 100; i++)
 		{
+			if (i == 30) Tap(0, -3);
 			Host.Frame();
 			biggest = Math.Max(biggest, play.transform.localScale.x);
 		}
