@@ -5,8 +5,6 @@ using Xunit;
 
 public class AppTests : SceneTest
 {
-	static SpriteRenderer Look(GameObject go) { return go.GetComponent<SpriteRenderer>(); }
-
 	static GameManager Manager()
 	{
 		var music = new GameObject("music");

@@ -91,10 +91,7 @@ public class CleanTests : SceneTest
 		ActiveOther after = new GameObject("after").AddComponent<ActiveOther>();
 		after.ActiveIfDustClearn = true;
 		after.myDust = second;
-		GameObject shown = new GameObject("shown");
-		shown.SetActive(false);
-		after.thing2controls = new[] { shown };
-		after.action2controls = new[] { ActiveOther.ACTIVEMODE.ACTIVE };
+		GameObject shown = Shown(after);
 		Host.Frame();
 		Rub(-3, 0);
 		Assert.False(first.checkDone());
@@ -137,7 +134,7 @@ public class CleanTests : SceneTest
 		Assert.Equal(2, right.transform.childCount);
 		Sweep(-4, -3, -4, 0, 2, 0, 0, -3, 1, -3);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("foam"));
-		Assert.InRange(stain.GetComponent<SpriteRenderer>().color.a, 0.3f, 0.9f);
+		Assert.InRange(Look(stain).color.a, 0.3f, 0.9f);
 		Sweep(1, -3, -1, -3, 1, -3);
 		Host.Frame();
 		Assert.True(stain == null);
@@ -151,14 +148,14 @@ public class CleanTests : SceneTest
 		GameObject paint = Make("paint"), brush = Make("brush"), done = new GameObject("done");
 		brush.tag = "WaterKill";
 		done.SetActive(false);
-		paint.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+		Look(paint).color = new Color(1, 1, 1, 0);
 		DestroyWhenTouchTag1 grow = paint.AddComponent<DestroyWhenTouchTag1>();
 		grow.MyMode = DestroyWhenTouchTag1.mode.GoToBIG;
 		grow.killStep = -0.1f;
 		grow.JustDelOnMove = grow.DelThisOnDone = false;
 		grow.thing2ActiveOnDone = new[] { done };
 		Host.Frame(2);
-		Near(0.1f, paint.GetComponent<SpriteRenderer>().color.a);
+		Near(0.1f, Look(paint).color.a);
 		Assert.False(done.activeSelf);
 		Host.Frame(10);
 		Assert.True(done.activeSelf);

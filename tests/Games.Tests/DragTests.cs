@@ -3,14 +3,12 @@ using Xunit;
 
 public class DragTests : SceneTest
 {
-	static bool Shows(GameObject go) { return go.GetComponent<SpriteRenderer>().enabled; }
-
 	[Fact]
 	public void G1_ADraggedObjectFollowsThePointerAndSlidesBack()
 	{
 		GameObject toy = Make("toy"), ball = Make("ball", 0, 3);
 		toy.AddComponent<Drag>();
-		SpriteRenderer look = ball.GetComponent<SpriteRenderer>();
+		SpriteRenderer look = Look(ball);
 		Sprite rest = look.sprite, held = new Sprite("held", 1, 1);
 		Drag_v2 drag = ball.AddComponent<Drag_v2>();
 		drag.colJustInDrop = drag.changeSpriteOnDrag = true;
@@ -42,7 +40,8 @@ public class DragTests : SceneTest
 	public void G2_DroppingOnTheTargetRunsItsActionAndComesBackLater()
 	{
 		GameObject bowl = Make("bowl", 3, 0), food = Make("food"), button = Make("button", -3, 3);
-		GameObject eating = new GameObject("eating"), sparkle = Host.Prefab("sparkle");
+		GameObject eating = new GameObject("eating"), sparkle = Host.Prefab("sparkle"), crumb = new GameObject("crumb");
+		crumb.transform.parent = food.transform;
 		button.tag = "ButtonItem";
 		sparkle.tag = "fx";
 		food.AddComponent<Drag>();
@@ -56,7 +55,7 @@ public class DragTests : SceneTest
 		Assert.False(eating.activeSelf);
 		Sweep(0, 0, 3, 0);
 		Assert.True(eating.activeSelf);
-		Assert.False(Shows(food));
+		Assert.False(Look(food).enabled);
 		Assert.False(food.collider2D.enabled);
 		Assert.False(button.collider2D.enabled);
 		Assert.Contains(play.winSound, Host.Sounded);
@@ -64,9 +63,10 @@ public class DragTests : SceneTest
 		Host.Release();
 		Host.Frame(155);
 		Assert.False(eating.activeSelf);
-		Assert.True(Shows(food));
+		Assert.True(Look(food).enabled);
 		Assert.True(food.collider2D.enabled);
 		Assert.True(button.collider2D.enabled);
+		Assert.True(crumb.activeSelf);
 		Assert.True(food.transform.position == Vector3.zero);
 	}
 
@@ -96,11 +96,11 @@ public class DragTests : SceneTest
 		Host.Release();
 		Host.Frame(200);
 		Assert.Equal(2, mood.GetInteger("stage"));
-		Assert.False(Shows(fish));
+		Assert.False(Look(fish).enabled);
 		Sweep(0, 3, 3, 3);
 		Host.Release();
 		Host.Frame();
-		Assert.False(Shows(box));
+		Assert.False(Look(box).enabled);
 		Assert.True(open.activeSelf);
 		Assert.True(key == null);
 	}
@@ -146,12 +146,12 @@ public class DragTests : SceneTest
 		shadow.AddComponent<ColorHint>();
 		Host.Frame(20);
 		Assert.True(ball.transform.localScale.x > 1.01f);
-		Assert.Equal(Color.black, shadow.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(Color.black, Look(shadow).color);
 		ball.collider2D.enabled = false;
 		shadow.collider2D.enabled = true;
 		Host.Frame();
 		Assert.True(ball.transform.localScale == Vector3.one);
-		Assert.Equal(Color.white, shadow.GetComponent<SpriteRenderer>().color);
+		Assert.Equal(Color.white, Look(shadow).color);
 		Assert.Null(shadow.GetComponent<ColorHint>());
 	}
 

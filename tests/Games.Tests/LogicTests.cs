@@ -4,16 +4,6 @@ using Mode = ActiveOther.ACTIVEMODE;
 
 public class LogicTests : SceneTest
 {
-	// A hidden object that the ActiveOther shows when it acts.
-	static GameObject Shown(ActiveOther other)
-	{
-		var shown = new GameObject("shown");
-		shown.SetActive(false);
-		other.thing2controls = new[] { shown };
-		other.action2controls = new[] { Mode.ACTIVE };
-		return shown;
-	}
-
 	[Fact]
 	public void L1_ClickingShowsHidesDestroysAndSwitchesItsList()
 	{
@@ -44,8 +34,13 @@ public class LogicTests : SceneTest
 	[Fact]
 	public void ActiveOtherActsOnEachOfItsTriggersOnlyWhileItsCheckerShows()
 	{
-		ActiveOther onStart = new GameObject("start").AddComponent<ActiveOther>();
-		onStart.ActiveOnStart = true;
+		GameObject owl = new GameObject("owl");
+		owl.AddComponent<AudioSource>();
+		owl.AddComponent<Animator>();
+		SoundSay say = owl.AddComponent<SoundSay>();
+		say.sayThings = new[] { Clip("hi") };
+		ActiveOther onStart = owl.AddComponent<ActiveOther>();
+		onStart.ActiveOnStart = onStart.SayOnAction = true;
 		GameObject nest = new GameObject("nest"), egg = new GameObject("egg"), basket = new GameObject("basket"), clock = new GameObject("clock");
 		egg.transform.parent = nest.transform;
 		ActiveOther noChild = nest.AddComponent<ActiveOther>(), oneChild = basket.AddComponent<ActiveOther>();
@@ -72,6 +67,7 @@ public class LogicTests : SceneTest
 		GameObject[] shown = System.Array.ConvertAll(all, Shown);
 		Host.Frame(2);
 		Assert.Equal(new[] { true, false, false, false, false, false, false, false }, System.Array.ConvertAll(shown, s => s.activeSelf));
+		Assert.True(say.isSay());
 		Object.Destroy(egg);
 		new GameObject("apple").transform.parent = basket.transform;
 		ticking.speed = 0;
@@ -166,7 +162,7 @@ public class LogicTests : SceneTest
 		Assert.True(cup.transform.position == shelf.transform.position);
 		Assert.True(cup.transform.localScale == new Vector3(2, 2, 1));
 		Near(90, cup.transform.rotation.eulerAngles.z);
-		Assert.Same(item.newSprite, cup.GetComponent<SpriteRenderer>().sprite);
+		Assert.Same(item.newSprite, Look(cup).sprite);
 		Assert.Contains(item.soundOnTouch, Host.Sounded);
 		Assert.True(cup.collider2D == null);
 	}

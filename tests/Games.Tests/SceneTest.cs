@@ -25,6 +25,7 @@ public abstract class SceneTest
 		return go;
 	}
 
+	protected static SpriteRenderer Look(GameObject go) { return go.GetComponent<SpriteRenderer>(); }
 	protected static AudioClip Clip(string name, float length = 0.5f) { return new AudioClip(name, length); }
 	protected static void PointerTo(float x, float y) { Host.PointerAt(new Vector3(x, y, 0)); }
 
@@ -52,4 +53,14 @@ public abstract class SceneTest
 	}
 
 	protected static void Near(float expected, float actual) { Assert.Equal(expected, actual, 2); }
+
+	// A hidden object that the ActiveOther shows when it acts.
+	protected static GameObject Shown(ActiveOther other)
+	{
+		var shown = new GameObject("shown");
+		shown.SetActive(false);
+		other.thing2controls = new[] { shown };
+		other.action2controls = new[] { ActiveOther.ACTIVEMODE.ACTIVE };
+		return shown;
+	}
 }

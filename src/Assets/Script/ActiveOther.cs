@@ -55,11 +55,11 @@ public class ActiveOther : MonoBehaviour {
 
     void Start() {
         isDone = false;
-        if (ActiveOnStart) { ActiveThing(); }
         if (SayOnAction)
         {
             say = FindObjectOfType(typeof(SoundSay)) as SoundSay;
         }
+        if (ActiveOnStart) { ActiveThing(); }
     }
 	
 	// Update is called once per frame

@@ -184,6 +184,10 @@ public class DragNPlayObject : MonoBehaviour {
 			Instantiate(winEffect,other.transform.position,Quaternion.identity);	
 	}
 	void ComeBack(){
+		//turn on all childeren
+		foreach(Transform child in this.transform){
+			child.gameObject.SetActive(true);
+		}
 		if(actionMode==ActionMode.ActiveObject)
 			onTargetAction.SetActive(false);
 		if(drag!=null)
