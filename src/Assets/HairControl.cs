@@ -177,7 +177,7 @@ public class HairControl : MonoBehaviour
             if (fallPar == null)
             {
                 Debug.Log("SHOW PAR");
-                GameObject parClone = (GameObject)Instantiate(par, HairMakerManager.touchPosition + new Vector3(0, 0.2f, 0), Quaternion.identity);
+                Instantiate(par, HairMakerManager.touchPosition + new Vector3(0, 0.2f, 0), Quaternion.identity);
                 particalTimeOutTemp = particalTimeOut;
             }
         }

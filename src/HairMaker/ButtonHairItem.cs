@@ -26,7 +26,7 @@ public class ButtonHairItem : MonoBehaviour {
 	void  OnMouseDown ()
 	{
 		if (myButtonSound != null) {
-			AudioSource.PlayClipAtPoint(myButtonSound, new Vector3(0,0,0));
+			AudioSource.PlayClipAtPoint(myButtonSound, Vector3.zero);
 		}
 
 		Action ();

@@ -28,7 +28,7 @@ public class ItemPlay : MonoBehaviour {
 	void OnMouseDown()
 	{
 	if (myButtonSound != null) {
-			AudioSource.PlayClipAtPoint(myButtonSound, new Vector3(0,0,0));
+			AudioSource.PlayClipAtPoint(myButtonSound, Vector3.zero);
 	}
 	}
 }
