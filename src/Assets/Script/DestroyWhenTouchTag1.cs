@@ -82,7 +82,7 @@ public class DestroyWhenTouchTag1 : MonoBehaviour {
         nowColor.a -= killStep;
 
 
-        if (checkDone(nowColor.a))
+        if (checkNotDone(nowColor.a))
         {
             sr.color = nowColor;
         }
@@ -102,7 +102,7 @@ public class DestroyWhenTouchTag1 : MonoBehaviour {
         }
     }
 
-    bool checkDone(float input) {
+    bool checkNotDone(float input) {
         switch (MyMode)
         {
             case mode.GoToBIG:
