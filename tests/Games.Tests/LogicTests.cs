@@ -56,7 +56,7 @@ public class LogicTests : SceneTest
 		ActiveOther allGone = guard.AddComponent<ActiveOther>(), noCollider = wall.AddComponent<ActiveOther>();
 		allGone.useChecker = allGone.ActiveIfcheckerDellAll = allGone.usedelay = noCollider.useChecker = noCollider.ActiveIfcheckerNoCollider = true;
 		allGone.checkers = new[] { new GameObject("thief") };
-		allGone.delayTime = 0.02f;
+		allGone.delayTime = Host.FrameTime;
 		allGone.soundOnAction = Clip("s");
 		noCollider.checkers = new[] { goal };
 		ActiveOther blocked = new GameObject("blocked").AddComponent<ActiveOther>();
