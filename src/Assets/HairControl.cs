@@ -15,6 +15,7 @@ public class HairControl : MonoBehaviour
     private static GameObject fallHair;
     private static GameObject fallPar;
     private static int particalTimeOutTemp;
+    private static int particalFrame;
     [HideInInspector]
     public int ID;
     [HideInInspector]
@@ -48,7 +49,11 @@ public class HairControl : MonoBehaviour
 
     void Update()
     {
-        particalTimeOutTemp--;
+        if (particalFrame != Time.frameCount)
+        {
+            particalFrame = Time.frameCount;
+            particalTimeOutTemp--;
+        }
         if (particalTimeOutTemp < 0)
         {
             particalTimeOutTemp = 0;

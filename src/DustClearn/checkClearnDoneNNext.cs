@@ -29,6 +29,7 @@ public class checkClearnDoneNNext : MonoBehaviour {
 		{
 			return;
 		}
+		isshow = true;
 
 		myO.SetActive (true);
 		iTween.MoveTo (myO, iTween.Hash ("position", newPos, "time", 1, "oncomplete", "onE", "oncompletetarget", this.gameObject));

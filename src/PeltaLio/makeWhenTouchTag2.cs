@@ -74,8 +74,8 @@ public class makeWhenTouchTag2 : MonoBehaviour
 				{
 					xaphong.transform.parent=thing2Parent;
 				}
+				PrePos=this.transform.position;
 			}
-			PrePos=this.transform.position;
 		}
 	}
 	void OnTriggerExit2D(Collider2D other)

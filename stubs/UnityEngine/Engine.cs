@@ -22,6 +22,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get { return Host.FrameTime; } }
 		public static float time { get { return Host.frame * Host.FrameTime; } }
+		public static int frameCount { get { return Host.frame; } }
 	}
 
 	public static class Application

@@ -39,7 +39,7 @@ public class AppTests : SceneTest
 		Assert.Same(dress.dresses[0], dress.dressTarget.sprite);
 		Assert.True(Look(hat).enabled);
 		Assert.False(Look(scarf).enabled);
-		Assert.Contains(dress.sound, Host.Sounded);
+		Assert.Same(dress.sound, Assert.Single(Host.Sounded));
 		for (int i = 1; i < 3; i++)
 		{
 			Tap(-3, 0);

@@ -54,6 +54,9 @@ public class CleanTests : SceneTest
 		Assert.False(checker.activeSelf);
 		Assert.True(checker.transform.position == Vector3.left * 5);
 		Assert.False(dust.gameObject.activeSelf);
+		bin.SetActive(false);
+		next.OnShow();
+		Assert.False(bin.activeSelf);
 	}
 
 	[Fact]
@@ -127,7 +130,7 @@ public class CleanTests : SceneTest
 		scrub.thing2ActiveOnDone = new[] { rainbow };
 		scrub.thing2DisActiveOnDone = new[] { cloud };
 		Host.Frame();
-		Sweep(-4, 0, 1, 0);
+		Sweep(-4, 0, -1.5f, 0, 1, 0);
 		Host.Release();
 		Host.Frame();
 		Assert.Equal(2, left.transform.childCount);

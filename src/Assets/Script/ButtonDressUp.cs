@@ -80,6 +80,8 @@ public class ButtonDressUp : MonoBehaviour {
 			ChangeSprite();
 	}
 	public void ChangeSprite(){
+		if(!tempsr.enabled)
+			return;
 		showThings();
 		hideThings();
 		if(sound!=null)

@@ -91,7 +91,7 @@ public class Drag : MonoBehaviour {
     public void SelfD() {
         onMove = false;
         onGoal = false;
-        transform.position = thingStartPosition;
+        transform.localPosition = thingStartPosition;
     }
 
     void OnMouseDown()

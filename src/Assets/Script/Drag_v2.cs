@@ -72,7 +72,7 @@ public class Drag_v2 : MonoBehaviour {
 	public void SelfD(){
 		onMove=false;
 		onGoal=false;
-		this.transform.position = thingStartPosition;
+		this.transform.localPosition = thingStartPosition;
 	}
 	void OnMouseDown()
 	{
